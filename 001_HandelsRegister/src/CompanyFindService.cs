@@ -32,7 +32,7 @@ namespace HandelsRegister
         /// Always asks for page 1; only the first page of items is returned, along with the total
         /// count. Each filter is sent as the string "true" or "false".
         /// </summary>
-        public async Task<(List<Company>, int)> SearchCompaniesAsync(string query, bool mainBranchOn = true, bool subBranchOn = true,
+        public async Task<(List<Company> results, int count)> SearchCompaniesAsync(string query, bool mainBranchOn = true, bool subBranchOn = true,
             bool legalPersonOn = true)
         {
             // Clears parameters left by an earlier call and adds a fresh timestamp and key.

@@ -5,7 +5,7 @@ namespace HandelsRegister.Droid {
 	public partial class Resource
 	{
 		
-		public class Raw
+		public partial class Raw
 		{
 			
 			// aapt resource value: 0x7f100000
@@ -78,7 +78,7 @@ namespace HandelsRegister.Droid {
 			}
 		}
 		
-		public class String
+		public partial class String
 		{
 			
 			// aapt resource value: 0x7f110000

@@ -5,7 +5,7 @@ namespace HandelsRegister.Droid {
 	
 	public partial class Resource {
 		
-		public class Id {
+		public partial class Id {
 			
 			// aapt resource value: 0x7f0a000a
 			public const int about_app_cta = 2131361802;
@@ -1467,7 +1467,7 @@ namespace HandelsRegister.Droid {
 			}
 		}
 		
-		public class Integer {
+		public partial class Integer {
 			
 			// aapt resource value: 0x7f0b0000
 			public const int abc_config_activityDefaultDur = 2131427328;
@@ -1525,7 +1525,7 @@ namespace HandelsRegister.Droid {
 			}
 		}
 		
-		public class Interpolator {
+		public partial class Interpolator {
 			
 			// aapt resource value: 0x7f0c0000
 			public const int btn_checkbox_checked_mtrl_animation_interpolator_0 = 2131492864;
@@ -1568,7 +1568,7 @@ namespace HandelsRegister.Droid {
 			}
 		}
 		
-		public class Layout {
+		public partial class Layout {
 			
 			// aapt resource value: 0x7f0d0000
 			public const int abc_action_bar_title_item = 2131558400;
@@ -1923,7 +1923,7 @@ namespace HandelsRegister.Droid {
 			}
 		}
 		
-		public class Menu {
+		public partial class Menu {
 			
 			// aapt resource value: 0x7f0e0000
 			public const int BottomNavigationBar = 2131623936;
@@ -1939,7 +1939,7 @@ namespace HandelsRegister.Droid {
 			}
 		}
 		
-		public class Mipmap {
+		public partial class Mipmap {
 			
 			// aapt resource value: 0x7f0f0000
 			public const int ic_launcher = 2131689472;

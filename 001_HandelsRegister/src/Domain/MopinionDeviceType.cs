@@ -1,0 +1,8 @@
+namespace HandelsRegister.Domain.Mopinion
+{
+    public enum MopinionDeviceType
+    {
+        Android,
+        IOS
+    }
+}
