@@ -59,6 +59,8 @@ namespace Plugin.InAppBilling
             {
                 purchase.ProductId = productId;
                 purchase.Payload = verifyPurchase;
+                purchase.OriginalJson = purchase.OriginalJson ?? "{\"productId\":\"" + productId + "\",\"purchaseToken\":\"" +
+                    purchase.PurchaseToken + "\",\"developerPayload\":\"" + verifyPurchase + "\"}";
             }
             return Task.FromResult(purchase);
         }
