@@ -62,7 +62,7 @@ namespace HandelsRegister.Droid
 
         private void SetToolbarTitle()
         {
-            var toolbarTitle = (TextView)Activity.FindViewById(Resource.Id.toolbarText);
+            var toolbarTitle = (TextView)Activity.FindViewById(Resource.Id.toolbarTitle);
             toolbarTitle.Text = GetString(Resource.String.InfoAndSupport);
         }
 

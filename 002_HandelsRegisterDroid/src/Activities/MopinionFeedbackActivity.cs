@@ -4,6 +4,7 @@ using AndroidX.AppCompat.App;
 using Com.Lilarcor.Cheeseknife;
 using Android.Widget;
 using HandelsRegister.Droid.Util;
+using HandelsRegister.Droid.Service;
 using Android.Content.PM;
 using Android.Views;
 using AndroidX.AppCompat.Widget;

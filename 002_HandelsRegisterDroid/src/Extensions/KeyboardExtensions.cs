@@ -6,6 +6,7 @@ using Android.Widget;
 using Android.OS;
 using AndroidX.Fragment.App;
 using Android.Views.InputMethods;
+using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace HandelsRegister.Droid.Extensions
 {

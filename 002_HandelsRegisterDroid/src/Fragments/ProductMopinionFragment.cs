@@ -20,7 +20,6 @@ using Firebase.Analytics;
 using Debug = System.Diagnostics.Debug;
 using AndroidX.RecyclerView.Widget;
 using HandelsRegister.Models;
-using HandelsRegister.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

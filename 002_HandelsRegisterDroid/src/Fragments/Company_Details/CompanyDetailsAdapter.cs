@@ -11,16 +11,12 @@ using AndroidX.SwipeRefreshLayout.Widget;
 using HandelsRegister.Droid.Util;
 using Plugin.Connectivity;
 using Plugin.Connectivity.Abstractions;
-using HandelsRegister.Service;
 using SHttp = RestSharp;
 using LazyCache;
 using Newtonsoft.Json;
 using Android.App;
 using Android.Text.Method;
 using HandelsRegister.Droid.Service;
-using HandelsRegister.Helper;
-using HandelsRegister.Database;
-using HandelsRegister.Droid.Services;
 using Android.Net;
 
 namespace HandelsRegister.Droid.Fragments.Company_Details

@@ -16,7 +16,6 @@ using CrashlyticsKit;
 using Com.Lilarcor.Cheeseknife;
 using System.Net.Http;
 using AndroidX.SwipeRefreshLayout.Widget;
-using HandelsRegister.Service;
 using HandelsRegister.Droid.Util;
 using HandelsRegister.Droid.Dialogs;
 using Plugin.Connectivity;
@@ -25,12 +24,7 @@ using AndroidX.RecyclerView.Widget;
 using AndroidX.AppCompat.App;
 using Android.Content.PM;
 using System.Collections.Generic;
-using HandelsRegister.Helper;
-using HandelsRegister.Droid.Storage;
-using HandelsRegister.Database;
-using HandelsRegister.Droid.Database.RepositoryInterfaces;
 using HandelsRegister.Droid.Database.Repositories;
-using HandelsRegister.Droid.Services;
 using HandelsRegister.Droid.Service;
 using Plugin.CurrentActivity;
 
@@ -133,7 +127,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
             ThreadSafeCrossConnectivity.AddEventHandler(Current_ConnectivityChanged);
         }
 
-        void Current_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
+        void Current_ConnectivityChanged(object sender, Plugin.Connectivity.Abstractions.ConnectivityChangedEventArgs e)
         {
             // When the connection comes back, products are reloaded. ShowProducts does nothing if
             // products are already loaded.

@@ -5,8 +5,6 @@ using Android.Views.Animations;
 using AndroidX.RecyclerView.Widget;
 using Android.Widget;
 using Android.Graphics;
-using HandelsRegister.Service;
-using HandelsRegister.Database;
 
 
 namespace HandelsRegister.Droid.Fragments.Company_Details

@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Security.Authentication;
 using Com.Lilarcor.Cheeseknife;
+using HandelsRegister.Droid.Service;
 
 namespace HandelsRegister.Droid.Fragments.FeedbackFragment
 {

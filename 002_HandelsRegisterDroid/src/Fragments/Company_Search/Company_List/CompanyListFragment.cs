@@ -26,7 +26,6 @@ using AndroidX.SwipeRefreshLayout.Widget;
 using AndroidX.ViewPager.Widget;
 using Com.Lilarcor.Cheeseknife;
 using CrashlyticsKit;
-using Google.Android.Material.BottomSheet;
 using Google.Android.Material.BottomNavigation;
 using HandelsRegister.Droid.Activities;
 using HandelsRegister.Droid.Extensions;
