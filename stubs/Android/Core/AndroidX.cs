@@ -106,7 +106,7 @@ namespace AndroidX.ViewPager.Widget
             {
                 _adapter = value;
                 value.Pagers.Add(this);
-                value.Populate(this, true);
+                Populate(true);
             }
         }
 
@@ -114,8 +114,14 @@ namespace AndroidX.ViewPager.Widget
 
         public void SetCurrentItem(int item, bool smoothScroll)
         {
-            CurrentItem = Math.Max(0, Math.Min(item, (_adapter?.Count ?? 1) - 1));
-            _adapter?.Populate(this, false);
+            CurrentItem = item;
+            Populate(false);
+        }
+
+        internal void Populate(bool dataChanged)
+        {
+            CurrentItem = Math.Max(0, Math.Min(CurrentItem, _adapter.Count - 1));
+            _adapter.Populate(this, dataChanged);
         }
     }
 
@@ -130,21 +136,9 @@ namespace AndroidX.ViewPager.Widget
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
         public virtual float GetPageWidth(int position) => 1f;
 
-        public void NotifyDataSetChanged()
-        {
-            foreach (var p in Pagers) p.SetCurrentItemAfterChange();
-        }
+        public void NotifyDataSetChanged() => Pagers.ForEach(p => p.Populate(true));
 
         internal abstract void Populate(ViewPager pager, bool dataChanged);
-    }
-
-    partial class ViewPager
-    {
-        internal void SetCurrentItemAfterChange()
-        {
-            CurrentItem = Math.Max(0, Math.Min(CurrentItem, _adapter.Count - 1));
-            _adapter.Populate(this, true);
-        }
     }
 }
 
@@ -312,6 +306,14 @@ namespace Google.Android.Material.BottomNavigation
             public bool Handled { get; set; } = true;
             public IMenuItem Item { get; }
         }
+    }
+}
+
+namespace Google.Android.Material.Button
+{
+    public partial class MaterialButton : global::Android.Widget.Button
+    {
+        public MaterialButton(Context context) : base(context) { }
     }
 }
 

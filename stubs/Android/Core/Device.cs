@@ -48,13 +48,12 @@ namespace StandIn
         public static readonly List<Func<string, bool>> TapHandlers = new List<Func<string, bool>>();
     }
 
-    /// <summary>The UI thread: runs posted callbacks in order of due time, and is the synchronization
-    /// context of UI code, so awaits there continue on it.</summary>
+    /// <summary>The UI thread: runs posted callbacks in order, and is the synchronization context of UI
+    /// code, so awaits there continue on it.</summary>
     internal sealed class UiQueue : SynchronizationContext
     {
         readonly object _gate = new object();
-        readonly List<(long Due, Action Run)> _items = new List<(long, Action)>();
-        readonly Stopwatch _clock = Stopwatch.StartNew();
+        readonly Queue<Action> _items = new Queue<Action>();
         readonly Action<Exception> _crash;
         readonly Thread _thread;
         bool _running, _stopped;
@@ -68,19 +67,16 @@ namespace StandIn
 
         public bool IsCurrent => Thread.CurrentThread == _thread;
 
-        /// <summary>Idle: nothing running and no callback due within a second.</summary>
         public bool IsIdle
         {
-            get { lock (_gate) return !_running && !_items.Any(i => i.Due <= _clock.ElapsedMilliseconds + 1000); }
+            get { lock (_gate) return !_running && _items.Count == 0; }
         }
 
-        public void Post(Action action, long delayMillis = 0)
+        public void Post(Action action)
         {
             lock (_gate)
             {
-                var due = _clock.ElapsedMilliseconds + delayMillis;
-                var index = _items.FindIndex(i => i.Due > due);
-                _items.Insert(index < 0 ? _items.Count : index, (due, action));
+                _items.Enqueue(action);
                 Monitor.PulseAll(_gate);
             }
         }
@@ -88,18 +84,30 @@ namespace StandIn
         public override void Post(SendOrPostCallback d, object state) => Post(() => d(state));
         public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
 
-        /// <summary>Runs the action on the UI thread and waits for it; its exception is the app's crash.</summary>
+        /// <summary>Runs the action on the UI thread and waits for it.</summary>
         public void Invoke(Action action)
         {
-            if (IsCurrent) { action(); return; }
+            if (IsCurrent)
+            {
+                action();
+                return;
+            }
             using var done = new ManualResetEventSlim();
-            Post(() => { try { action(); } finally { done.Set(); } });
+            Post(() =>
+            {
+                try { action(); }
+                finally { done.Set(); }
+            });
             done.Wait();
         }
 
         public void Stop()
         {
-            lock (_gate) { _stopped = true; Monitor.PulseAll(_gate); }
+            lock (_gate)
+            {
+                _stopped = true;
+                Monitor.PulseAll(_gate);
+            }
         }
 
         void Loop()
@@ -110,19 +118,10 @@ namespace StandIn
                 Action action;
                 lock (_gate)
                 {
-                    while (true)
-                    {
-                        if (_stopped) return;
-                        var now = _clock.ElapsedMilliseconds;
-                        if (_items.Count > 0 && _items[0].Due <= now)
-                        {
-                            action = _items[0].Run;
-                            _items.RemoveAt(0);
-                            _running = true;
-                            break;
-                        }
-                        Monitor.Wait(_gate, _items.Count > 0 ? (int)Math.Max(1, _items[0].Due - now) : Timeout.Infinite);
-                    }
+                    while (_items.Count == 0 && !_stopped) Monitor.Wait(_gate);
+                    if (_stopped) return;
+                    action = _items.Dequeue();
+                    _running = true;
                 }
                 try { action(); }
                 catch (Exception e) { _crash(e); }
@@ -161,7 +160,6 @@ namespace StandIn
             public Activity Activity;
             public Activity Caller;
             public int RequestCode;
-            public object ResultTarget;
         }
 
         static bool _pluginsHooked;
@@ -178,7 +176,6 @@ namespace StandIn
         internal readonly List<Dialog> Dialogs = new List<Dialog>();
         internal bool KeyboardShown;
         internal string AppDir, DataDir, Package, VersionName;
-        internal int VersionCode;
 
         public Device(string appDir, string deviceDir)
         {
@@ -206,7 +203,6 @@ namespace StandIn
             var manifest = XDocument.Load(Path.Combine(AppDir, "Properties", "AndroidManifest.xml")).Root;
             Package = (string)manifest.Attribute("package");
             VersionName = (string)manifest.Attribute(XName.Get("versionName", android));
-            VersionCode = (int?)manifest.Attribute(XName.Get("versionCode", android)) ?? 1;
             foreach (var p in manifest.Elements("uses-permission")) _declared.Add((string)p.Attribute(XName.Get("name", android)));
             _appLabel = (string)manifest.Element("application")?.Attribute(XName.Get("label", android));
             foreach (var a in manifest.Descendants("activity"))
@@ -216,10 +212,11 @@ namespace StandIn
                 if (a.Descendants("action").Any(x => (string)x.Attribute(XName.Get("name", android)) == "android.intent.action.MAIN")) _launcher = name;
             }
 
+            HookPlugins();
+            Network.IsConnected = true;
             var app = LoadApp();
             Res = new Res(app, AppDir);
             _appLabel = _appLabel == null ? Package : Res.Resolve(_appLabel);
-            HookPlugins();
             _ = HttpWatch.InFlight;
             Ui = new UiQueue(Crash);
             Ui.Invoke(() =>
@@ -234,11 +231,6 @@ namespace StandIn
         /// name the launcher activity's type name starts with.</summary>
         Assembly LoadApp()
         {
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-            {
-                var file = Path.Combine(AppDir, new AssemblyName(e.Name).Name + ".dll");
-                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
-            };
             var loaded = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => !a.IsDynamic && a.GetType(_launcher) != null);
             if (loaded != null) return loaded;
             var dll = Directory.GetFiles(AppDir, "*.dll").Where(f => _launcher.StartsWith(Path.GetFileNameWithoutExtension(f) + "."))
@@ -247,10 +239,17 @@ namespace StandIn
             return AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name) ?? Assembly.LoadFrom(dll);
         }
 
+        /// <summary>Once per process: the app's dependencies resolve from the current device's app folder, and
+        /// the crash reporter's and analytics stand-ins' lines go into the current device's log.</summary>
         static void HookPlugins()
         {
             if (_pluginsHooked) return;
             _pluginsHooked = true;
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                var file = Path.Combine(Current.AppDir, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             foreach (var (type, name) in new[] { ("CrashlyticsKit.Crashlytics, Plugins", "Logged"), ("Plugin.GoogleAnalytics.Tracker, Plugins", "Hit") })
                 Type.GetType(type)?.GetEvent(name)?.AddEventHandler(null, new Action<string>(AddLog));
         }
@@ -306,19 +305,18 @@ namespace StandIn
 
         internal bool IsGranted(string permission) => File.Exists(GrantedFile) && File.ReadAllLines(GrantedFile).Contains(permission);
 
-        /// <summary>Grants what the manifest declares, then tells the requester on the UI thread.</summary>
-        internal void RequestPermissions(object requester, string[] permissions, int requestCode) => Ui.Post(() =>
+        /// <summary>Grants what the manifest declares, kept in the app data, then tells the fragment on the UI thread.</summary>
+        internal void RequestPermissions(FragmentBase requester, string[] permissions, int requestCode) => Ui.Post(() =>
         {
             var results = permissions.Select(p => _declared.Contains(p) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied).ToArray();
             Directory.CreateDirectory(DataDir);
             File.AppendAllLines(GrantedFile, permissions.Where((p, i) => results[i] == Android.Content.PM.Permission.Granted && !IsGranted(p)));
-            if (requester is FragmentBase f) f.OnRequestPermissionsResult(requestCode, permissions, results);
-            else ((Activity)requester).OnRequestPermissionsResult(requestCode, permissions, results);
+            requester.OnRequestPermissionsResult(requestCode, permissions, results);
         });
 
         /// <summary>Starts the intent's activity on top of the stack (after the UI thread's current work,
         /// as Android does), or records a view intent as opened outside the app.</summary>
-        internal void StartActivity(Activity caller, Intent intent, int requestCode, object resultTarget = null)
+        internal void StartActivity(Activity caller, Intent intent, int requestCode)
         {
             if (intent.Component == null)
             {
@@ -336,25 +334,16 @@ namespace StandIn
                 var previous = CurrentActivity;
                 previous?.PerformPause();
                 KeyboardShown = false;
-                _stack.Add(new Record { Activity = activity, Caller = caller, RequestCode = requestCode, ResultTarget = resultTarget ?? caller });
-                activity.PerformCreate(null);
+                _stack.Add(new Record { Activity = activity, Caller = caller, RequestCode = requestCode });
+                activity.PerformCreate();
                 activity.PerformStart();
                 activity.PerformResume();
-                CreateOptionsMenu(activity);
                 if (previous != null)
                 {
                     previous.PerformStop();
-                    previous.PerformSaveInstanceState(new Bundle());
+                    previous.PerformSaveInstanceState();
                 }
             });
-        }
-
-        static void CreateOptionsMenu(Activity a)
-        {
-            if (a.OptionsMenu != null) return;
-            a.OptionsMenu = new Menu();
-            a.OnCreateOptionsMenu(a.OptionsMenu);
-            foreach (var f in a.Managers.SelectMany(m => m.Added).Where(f => f.HasOptionsMenu)) f.OnCreateOptionsMenu(a.OptionsMenu, a.MenuInflater);
         }
 
         /// <summary>Closes the activity after the UI thread's current work; the one below it comes back,
@@ -371,12 +360,8 @@ namespace StandIn
                 if (wasTop) { activity.PerformPause(); KeyboardShown = false; }
                 _stack.Remove(record);
                 var back = CurrentActivity;
-                if (wasTop && back != null) back.PerformRestart();
-                if (record.RequestCode >= 0)
-                {
-                    if (record.ResultTarget is FragmentBase f) f.OnActivityResult(record.RequestCode, activity.ResultCode, activity.ResultData);
-                    else (record.ResultTarget as Activity)?.PerformActivityResult(record.RequestCode, activity.ResultCode, activity.ResultData);
-                }
+                if (wasTop && back != null) back.PerformStart();
+                if (record.RequestCode >= 0) record.Caller?.PerformActivityResult(record.RequestCode, activity.ResultCode, activity.ResultData);
                 if (wasTop && back != null) back.PerformResume();
                 activity.PerformStop();
                 activity.PerformDestroy();
@@ -404,7 +389,7 @@ namespace StandIn
                 case "tap" or "type" or "search" or "back":
                     Ui.Invoke(() =>
                     {
-                        try { Command(verb, arg, parts.Length > 2 ? parts[2] : ""); }
+                        try { Command(verb, verb == "tap" && arg != null ? command.Trim().Substring(3).Trim() : arg, parts.Length > 2 ? parts[2] : ""); }
                         catch (Exception e) { Crash(e); }
                     });
                     break;
@@ -433,7 +418,7 @@ namespace StandIn
             if (verb == "back")
             {
                 if (dialog == null) activity.OnBackPressed();
-                else if (dialog.Cancelable) dialog.Cancel();
+                else if (dialog.Cancelable) dialog.Dismiss();
                 return;
             }
             if (target == null) { _notice = verb + ": what?"; return; }
@@ -462,24 +447,17 @@ namespace StandIn
         void Tap(Activity activity, string target)
         {
             var bar = (activity as AndroidX.AppCompat.App.AppCompatActivity)?.SupportActionBar;
-            if ((target == "home" || target == "up") && bar?.HomeAsUp == true)
+            if (target == "home" && bar?.HomeAsUp == true)
             {
-                activity.PerformOptionsItemSelected(new MenuItem { ItemId = Android.Resource.Id.Home });
+                activity.OnOptionsItemSelected(new MenuItem { ItemId = Android.Resource.Id.Home });
                 return;
             }
-            if (Res.Lookup("id", target) is int id)
+            var tab = activity.Window.Decor.Walk().OfType<Google.Android.Material.BottomNavigation.BottomNavigationView>().Where(n => n.IsShown)
+                .SelectMany(n => n.Items.Select(i => (Nav: n, Item: i))).FirstOrDefault(t => Res.Name("id", t.Item.ItemId) == target);
+            if (tab.Nav != null)
             {
-                if (activity.OptionsMenu?.FindItem(id) is IMenuItem item && item.IsVisible)
-                {
-                    activity.PerformOptionsItemSelected(item);
-                    return;
-                }
-                var nav = activity.Window.Decor.Walk().OfType<Google.Android.Material.BottomNavigation.BottomNavigationView>().FirstOrDefault(n => n.IsShown && n.Menu.FindItem(id) != null);
-                if (nav != null)
-                {
-                    nav.Select(id);
-                    return;
-                }
+                tab.Nav.Select(tab.Item);
+                return;
             }
             var view = Find(target);
             if (view != null)
@@ -501,7 +479,7 @@ namespace StandIn
                 KeyboardShown = true;
             }
             for (var v = view; v != null; v = v.Parent as View)
-                if (v.HasOnClickListeners || v is CompoundButton)
+                if (v._click != null || v is CompoundButton)
                 {
                     if (v.Enabled) v.PerformClick();
                     return;
@@ -536,9 +514,7 @@ namespace StandIn
                 else
                 {
                     var bar = (activity as AndroidX.AppCompat.App.AppCompatActivity)?.SupportActionBar;
-                    lines.Add("== " + activity.GetType().Name + " " + TextView.Quote(activity.Title ?? "") + (bar?.HomeAsUp == true ? " [up]" : "") + (KeyboardShown ? " (keyboard)" : "") + " ==");
-                    foreach (var item in ((Menu)activity.OptionsMenu)?.Items.Where(i => i.IsVisible) ?? Enumerable.Empty<IMenuItem>())
-                        lines.Add("[menu] " + Res.Name("id", item.ItemId) + " " + TextView.Quote(item.TitleFormatted ?? ""));
+                    lines.Add("== " + activity.GetType().Name + " " + TextView.Quote(activity.Title ?? "") + (bar?.HomeAsUp == true ? " [home]" : "") + (KeyboardShown ? " (keyboard)" : "") + " ==");
                     Dump(activity.Window.Decor, 0, lines);
                     foreach (var d in Dialogs.Where(d => d.Owner == activity))
                     {

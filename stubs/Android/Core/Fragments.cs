@@ -13,7 +13,7 @@ using Android.Views;
 namespace StandIn
 {
     /// <summary>Lifecycle states, in order; an activity and its fragments move through them.</summary>
-    public enum Life
+    internal enum Life
     {
         Initial,
         Created,

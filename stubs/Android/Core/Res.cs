@@ -89,15 +89,17 @@ namespace StandIn
             return Regex.Replace(s, @"\\(.)", m => m.Groups[1].Value switch { "n" => "\n", "t" => "\t", var c => c });
         }
 
+        /// <summary>A drawable with the intrinsic size its file gives (a vector's width and height, or a
+        /// shape's size element, in dp at the screen's density); -1 without one, as on Android.</summary>
         public Android.Graphics.Drawables.Drawable Drawable(int id)
         {
-            var name = Need("drawable", id);
-            var file = Path.Combine(_dir, "drawable", name + ".xml");
+            var file = Path.Combine(_dir, "drawable", Need("drawable", id) + ".xml");
             var root = File.Exists(file) ? XDocument.Load(file).Root : null;
-            var size = root?.Element("size");
-            int Dp(XElement e, string attr) => e?.Attributes().FirstOrDefault(a => a.Name.LocalName == attr) is XAttribute a
-                ? (int)(float.Parse(Regex.Match(a.Value, @"[\d.]+").Value, CultureInfo.InvariantCulture) * 3) : 0;
-            return new Android.Graphics.Drawables.Drawable(Dp(root, "width") + Dp(size, "width"), Dp(root, "height") + Dp(size, "height"));
+            var density = Android.Content.Res.Resources.Instance.DisplayMetrics.Density;
+            int Size(string name) => new[] { root, root?.Elements().FirstOrDefault(e => e.Name.LocalName == "size") }
+                .Select(e => e == null ? null : Attr(e, name)).Where(v => v != null)
+                .Select(v => (int)(float.Parse(Regex.Match(v, @"[\d.]+").Value, CultureInfo.InvariantCulture) * density)).DefaultIfEmpty(-1).First();
+            return new Android.Graphics.Drawables.Drawable(Size("width"), Size("height"));
         }
 
         public IEnumerable<(int Id, string Title)> MenuItems(int menuId) =>

@@ -72,7 +72,8 @@ namespace Android.Views
 
         public event EventHandler Click { add => _click += value; remove => _click -= value; }
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-        public event EventHandler<TouchEventArgs> Touch;
+        /// <summary>The device taps; a tap on a row is taken by the row, so a list's touch listener hears none.</summary>
+        public event EventHandler<TouchEventArgs> Touch { add { } remove { } }
 
         public View RootView { get { View v = this; while (v.Parent is View p) v = p; return v; } }
         public IBinder WindowToken => IsAttachedToWindow ? Window.Token : null;

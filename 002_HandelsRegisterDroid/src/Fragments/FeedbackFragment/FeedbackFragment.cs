@@ -162,7 +162,7 @@ namespace HandelsRegister.Droid.Fragments.FeedbackFragment
 
             new AlertDialog.Builder(Activity)
                 .SetMessage(GetString(Resource.String.HPFeedbackDialogConfirm))
-                .SetPositiveButton("OK", (sender, e) => { Activity.Finish(); })
+                .SetPositiveButton("OK", (sender, e) => { ((Activities.FeedbackActivity)Activity).FinishFeedbackSuccess(); })
                 .Create()
                 .Show();
         }
