@@ -10,11 +10,13 @@ namespace HandelsRegister.Tests
     // is started by the test command.
     public sealed class App : IDisposable
     {
-        public readonly string DeviceDir = Path.Combine(Path.GetTempPath(), "hr-device-" + Guid.NewGuid().ToString("N"));
+        public readonly string DeviceDir;
         public readonly Device Device;
 
-        public App()
+        /// <param name="deviceDir">An existing device's folder, to start the app again on that device.</param>
+        public App(string deviceDir = null)
         {
+            DeviceDir = deviceDir ?? Path.Combine(Path.GetTempPath(), "hr-device-" + Guid.NewGuid().ToString("N"));
             Device = new Device(AppContext.BaseDirectory, DeviceDir);
             Device.Start();
         }

@@ -27,7 +27,7 @@ namespace HandelsRegister.Tests
         {
             var before = await Orders().Init("2.3.0");
 
-            StandInBilling.NextPurchase = new InAppBillingPurchase { PurchaseToken = "receipt-activation" };
+            StandInBilling.NextPurchase = new InAppBillingPurchase { PurchaseToken = "receipt-" + Guid.NewGuid() };
             Assert.False(string.IsNullOrEmpty(await Orders().ActivateFreeProductsIOS()));
             Assert.True(await Orders().Init("2.3.0") > before);
 

@@ -199,6 +199,7 @@ namespace StandIn
         public void Start()
         {
             Current = this;
+            _hostBusyThreads = BusyPoolThreads();
             var android = "http://schemas.android.com/apk/res/android";
             var manifest = XDocument.Load(Path.Combine(AppDir, "Properties", "AndroidManifest.xml")).Root;
             Package = (string)manifest.Attribute("package");
@@ -265,16 +266,24 @@ namespace StandIn
             Dialogs.Clear();
         }
 
+        /// <summary>Pool threads at work, less the caller's own; the host's own (a test runner's) are counted at Start.</summary>
+        static int BusyPoolThreads()
+        {
+            ThreadPool.GetAvailableThreads(out var available, out _);
+            ThreadPool.GetMaxThreads(out var max, out _);
+            return max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
+        }
+
+        int _hostBusyThreads;
+
         /// <summary>Waits until the UI thread, the thread pool and HTTP have been quiet for 100 ms (at most 30 s).</summary>
         void WaitIdle()
         {
             var clock = Stopwatch.StartNew();
-            long quietSince = -1, lastCompleted = -1;
+            long quietSince = -1;
             while (clock.ElapsedMilliseconds < 30000)
             {
-                var completed = ThreadPool.CompletedWorkItemCount;
-                var quiet = Ui.IsIdle && HttpWatch.InFlight <= 0 && ThreadPool.PendingWorkItemCount == 0 && completed == lastCompleted;
-                lastCompleted = completed;
+                var quiet = Ui.IsIdle && HttpWatch.InFlight <= 0 && ThreadPool.PendingWorkItemCount == 0 && BusyPoolThreads() <= _hostBusyThreads;
                 if (!quiet) quietSince = -1;
                 else if (quietSince < 0) quietSince = clock.ElapsedMilliseconds;
                 else if (clock.ElapsedMilliseconds - quietSince >= 100) return;
