@@ -7,7 +7,6 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
 using Com.Lilarcor.Cheeseknife;
-using Google.Android.Material.Button;
 using HandelsRegister.Droid.Util;
 
 namespace HandelsRegister.Droid.Activities

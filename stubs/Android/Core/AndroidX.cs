@@ -1,6 +1,6 @@
 // Stand-in for the AndroidX and Material libraries the app uses: AppCompat activity, action bar,
 // toolbar and dialogs, RecyclerView, ViewPager with fragment pages, CardView, SwipeRefreshLayout,
-// ContextCompat, PreferenceManager, BottomNavigationView and Snackbar.
+// ContextCompat, BottomNavigationView and Snackbar.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -263,15 +263,6 @@ namespace AndroidX.Core.Content
     }
 }
 
-namespace AndroidX.Preference
-{
-    public static class PreferenceManager
-    {
-        public static ISharedPreferences GetDefaultSharedPreferences(Context context) =>
-            context.GetSharedPreferences(context.PackageName + "_preferences", FileCreationMode.Private);
-    }
-}
-
 namespace Google.Android.Material.BottomNavigation
 {
     public partial class BottomNavigationView : FrameLayout
@@ -306,14 +297,6 @@ namespace Google.Android.Material.BottomNavigation
             public bool Handled { get; set; } = true;
             public IMenuItem Item { get; }
         }
-    }
-}
-
-namespace Google.Android.Material.Button
-{
-    public partial class MaterialButton : global::Android.Widget.Button
-    {
-        public MaterialButton(Context context) : base(context) { }
     }
 }
 

@@ -196,14 +196,6 @@ namespace Android.Text
     }
 }
 
-namespace Android.Text.Method
-{
-    public sealed class LinkMovementMethod : Java.Lang.Object
-    {
-        public static LinkMovementMethod Instance { get; } = new LinkMovementMethod();
-    }
-}
-
 namespace Android.Net
 {
     public sealed class Uri : Java.Lang.Object

@@ -15,7 +15,6 @@ using SHttp = RestSharp;
 using LazyCache;
 using Newtonsoft.Json;
 using Android.App;
-using Android.Text.Method;
 using HandelsRegister.Droid.Service;
 using Android.Net;
 

@@ -20,7 +20,6 @@ using Android.Widget;
 using Android_HandelsRegister.Helpers;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Fragment.App;
-using AndroidX.Preference;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using AndroidX.ViewPager.Widget;
