@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -21,10 +21,21 @@ namespace HandelsRegister.Tests
 
         string OpenSpaak() => _app.Run("type CompanyList_input_Search Spaak", "search CompanyList_input_Search", "tap item_search_name#1");
 
-        // Buys the first free product and goes back to the search tab (the first back closes the survey).
-        void BuyFreeAndGoBack() => _app.Run("tap product_purchase#1", "tap Downloaden", "back", "back", "back");
+        // Back (past the survey, if shown) until the screen is this activity's.
+        string BackTo(string activity)
+        {
+            string screen = null;
+            for (var i = 0; i < 4 && (screen == null || !screen.StartsWith("== " + activity)); i++) screen = _app.Run("back");
+            return screen;
+        }
 
-        static Task<System.Collections.Generic.List<ProductOrder>> Saved() => new StorageUtil().GetPurchases();
+        void BuyFreeAndGoBack()
+        {
+            _app.Run("tap product_purchase#1", "tap Downloaden");
+            BackTo("MainActivity");
+        }
+
+        static Task<List<ProductOrder>> Saved() => new StorageUtil().GetPurchases();
 
         [Fact]
         public void CompanyDetailsShowBannerPricedProductsAndToggleTheDescription()
@@ -75,7 +86,7 @@ namespace HandelsRegister.Tests
             Assert.Equal("90200027", order.RegistrationNumber);
             Assert.False(string.IsNullOrEmpty(order.OrderId));
 
-            _app.Run("back", "back");
+            BackTo("CompanyActivity");
             screen = _app.Run("tap product_purchase#3");
             Assert.Contains("\"Wilt u \"Vestigingsprofiel\" kopen voor €2.45?\"", screen);
             Assert.Contains("[Kopen] [Annuleren]", screen);
@@ -128,7 +139,7 @@ namespace HandelsRegister.Tests
             Assert.DoesNotContain("-- dialog --", _app.Run("wait 6"));
 
             // Second purchase: no survey, the review prompt after five seconds.
-            _app.Run("back", "back");
+            BackTo("CompanyActivity");
             screen = _app.Run("tap product_purchase#2", "tap Downloaden");
             Assert.Contains("productName \"Bedrijfsprofiel\"", screen);
             Assert.DoesNotContain("mopinion", screen);
@@ -137,7 +148,8 @@ namespace HandelsRegister.Tests
             Assert.Contains("[Nu beoordelen] [Nee, bedankt]", screen);
 
             // Both free products used: every product is paid now.
-            _app.Run("tap Nee, bedankt", "back", "back");
+            _app.Run("tap Nee, bedankt");
+            BackTo("MainActivity");
             screen = _app.Run("tap item_search_name#1");
             Assert.DoesNotContain("Gratis", screen);
             Assert.Contains("product_purchase \"€ 2,95\"", screen);

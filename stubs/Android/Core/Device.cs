@@ -266,7 +266,8 @@ namespace StandIn
             Dialogs.Clear();
         }
 
-        /// <summary>Pool threads at work, less the caller's own; the host's own (a test runner's) are counted at Start.</summary>
+        /// <summary>Pool threads at work, less the caller's own; the host's own (a test runner's) are counted at Start and
+        /// before each command, as an async test's runner may hold one more pool thread once the test has awaited.</summary>
         static int BusyPoolThreads()
         {
             ThreadPool.GetAvailableThreads(out var available, out _);
@@ -380,6 +381,7 @@ namespace StandIn
 
         public string Run(string command)
         {
+            _hostBusyThreads = BusyPoolThreads();
             var parts = command.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             var verb = parts.Length > 0 ? parts[0] : "";
             var arg = parts.Length > 1 ? parts[1] : null;
