@@ -12,7 +12,7 @@ set +e
 dotnet test tests/HandelsRegister.Tests --no-build -nologo 2>&1 | tee .run/test.log
 status=${PIPESTATUS[0]}
 set -e
-summary=$(grep -E "^(Passed|Failed)!" .run/test.log | tail -n 1)
+summary=$(grep -E "^(Passed|Failed)!" .run/test.log | tail -n 1 || true)
 passed=$(sed -nE 's/.*Passed: *([0-9]+).*/\1/p' <<<"$summary")
 failed=$(sed -nE 's/.*Failed: *([0-9]+).*/\1/p' <<<"$summary")
 echo "${passed:-0} passed, ${failed:-0} failed"
