@@ -58,26 +58,27 @@ namespace HandelsRegister.Droid
                 switch (e.Item.ItemId)
                 {
                     case Resource.Id.bottomBarSearch:
-                        ShowTab(_searchFragment, SEARCH_TITLE);
+                        ShowTab(_searchFragment);
                         break;
                     case Resource.Id.bottomBarPurchasedProducts:
-                        ShowTab(_purchasedFragment, "Mijn aankopen");
+                        // The search and information tabs set their own title when shown; this one has none.
+                        _toolbarTitle.Text = "Mijn aankopen";
+                        ShowTab(_purchasedFragment);
                         break;
                     case Resource.Id.bottomBarInformation:
-                        ShowTab(_informationFragment, GetString(Resource.String.InfoAndSupport));
+                        ShowTab(_informationFragment);
                         break;
                 }
             };
         }
 
-        private void ShowTab(Fragment fragment, string title)
+        private void ShowTab(Fragment fragment)
         {
             if (fragment == CurrentFragment)
             {
                 return;
             }
 
-            _toolbarTitle.Text = title;
             var previousFragment = CurrentFragment;
             // Set before the transaction runs, since the shown fragment asks whether it is current.
             CurrentFragment = fragment;
