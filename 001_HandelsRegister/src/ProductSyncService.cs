@@ -36,14 +36,15 @@ namespace HandelsRegister
         {
             try
             {
-                //@.. : async parallel requests 
-                await Task.WhenAll(productOrders.Where(o => o.OrderId == null || o.OrderId.Length == 0).ToList().Select(async x => await GetOrderIdFromBackendForProductOrder(x).ConfigureAwait(false))).ConfigureAwait(false);
+                //@.. : one request at a time, since they share one client's path and parameters
+                foreach (var x in productOrders.Where(o => o.OrderId == null || o.OrderId.Length == 0).ToList())
+                    await GetOrderIdFromBackendForProductOrder(x).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
                 CrashlyticsKit.Crashlytics.Instance.RecordException(ex);
-                // If any lookup throws out of WhenAll the caller gets null, not a partial list, so
-                // callers must check for null.
+                // If any lookup throws the caller gets null, not a partial list, so callers must
+                // check for null.
                 return null;
             }
 
@@ -93,15 +94,15 @@ namespace HandelsRegister
 
                 if (orderIdsBackendList != null)
                 {   //@.. : get all local orders for current device
-                    // This filtered list is not read again; the upload below works on the full
-                    // local list.
+                    // Only orders with an order id are uploaded.
                     var tmpLocalProductOrders = localProductOrders.Where(x => !String.IsNullOrWhiteSpace(x.OrderId)).ToList();
 
                     //@.. : convert the backend orderidlist from type long to type string
                     var backendOrderIds = orderIdsBackendList.OrderIdsList.Select(x => x.ToString()).ToList();
 
-                    //@.. : from all local productorders take only those that wasnt already synchronized and send them to backend
-                    await Task.WhenAll(localProductOrders.Where(l => !backendOrderIds.Contains(l.OrderId)).ToList().Select(async y => await this.SendProductOrderToBackend(y).ConfigureAwait(false))).ConfigureAwait(false);
+                    //@.. : from all local productorders take only those that wasnt already synchronized and send them to backend, one at a time
+                    foreach (var y in tmpLocalProductOrders.Where(l => !backendOrderIds.Contains(l.OrderId)).ToList())
+                        await this.SendProductOrderToBackend(y).ConfigureAwait(false);
                 }
             }
             catch (Exception ex)

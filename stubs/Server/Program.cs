@@ -39,8 +39,8 @@ var app = builder.Build();
 app.MapPost("/API.asmx/{method}", async (HttpContext ctx, string method) =>
 {
     var form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : FormCollection.Empty;
-    // A client that keeps its parameters may send a name twice; the last value is the current one.
-    return Results.Content(api.Handle(method, name => form[name].LastOrDefault(), ctx.Connection.ClientCertificate), "application/json");
+    // A name sent twice reads as its values joined by commas, as a form field does.
+    return Results.Content(api.Handle(method, name => (string)form[name], ctx.Connection.ClientCertificate), "application/json");
 });
 app.MapPost("/api/forms/{form}", async (HttpContext ctx, string form) =>
     Results.Content(api.Form(form, await new StreamReader(ctx.Request.Body).ReadToEndAsync()), "application/json"));

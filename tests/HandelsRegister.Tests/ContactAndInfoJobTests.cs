@@ -93,6 +93,7 @@ namespace HandelsRegister.Tests
             Assert.Contains("no_connection_title \"Geen antwoord\"", screen);
             Assert.Contains("explanation_edit_text: \"" + _text + "\"", screen);
 
+            // The retry goes through the same client, which must send each parameter once.
             screen = _app.Run("network on", "tap send_button");
             Assert.Contains("\"Bedankt voor uw vraag. Wij nemen zo snel mogelijk contact met u op.\"", screen);
             Assert.Contains("explanation_edit_text: \"\"", screen);

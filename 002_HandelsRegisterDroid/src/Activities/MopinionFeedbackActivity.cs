@@ -115,6 +115,14 @@ namespace HandelsRegister.Droid.Activities
             // in OnCreate.
             RequestedOrientation = ScreenOrientation.Locked;
         }
+
+        protected override void OnPause()
+        {
+            base.OnPause();
+
+            // OnResume adds it again.
+            ThreadSafeCrossConnectivity.RemoveEventHandler(Current_ConnectivityChanged);
+        }
         
         /// <summary>
         /// Tapping the rating that is already chosen does nothing, and only one rating button is

@@ -166,18 +166,17 @@ namespace HandelsRegister.Droid.Fragments
             /// </summary>
             public bool HandleBackPress()
             {
-                // The confirmation page counts as a later step here, so back is still consumed
-                // there until the card is closed.
+                // The confirmation page counts as a later step here, so back from it goes to the
+                // CES step too, until the card is closed.
                 if ((_npsLayout.Visibility == ViewStates.Gone && _confirmationLayout.Visibility == ViewStates.Gone) || _isClosed)
                 {
                     return false;
                 }
                 else
                 {
-                    // Only the CES and NPS layouts are switched here; the confirmation layout
-                    // keeps whatever visibility it has.
                     _cesLayout.Visibility = ViewStates.Visible;
                     _npsLayout.Visibility = ViewStates.Gone;
+                    _confirmationLayout.Visibility = ViewStates.Gone;
                     return true;
                 }
             }

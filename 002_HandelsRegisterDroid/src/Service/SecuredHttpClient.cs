@@ -82,9 +82,8 @@ namespace HandelsRegister.Droid.Service
         public void SetParameter(string key, object value)
         {
             var parameters = _restRequest.Parameters;
-            // An existing parameter is only replaced when the name matches and its value is the
-            // same reference; otherwise a second parameter with that name is added.
-            int index = parameters.FindIndex(x => x.Name == key && ReferenceEquals((string)x.Value, value));
+            // An existing parameter with that name is replaced, so each name is sent once.
+            int index = parameters.FindIndex(x => x.Name == key);
             if (index >= 0)
                 parameters.RemoveAt(index);
             _restRequest.AddParameter(key, value);

@@ -27,6 +27,14 @@ namespace HandelsRegister.Droid.Util
             }
         }
 
+        public static void RemoveEventHandler(ConnectivityChangedEventHandler handler)
+        {
+            lock (_lock)
+            {
+                CrossConnectivity.Current.ConnectivityChanged -= handler;
+            }
+        }
+
         /// <summary>
         /// Drops the plug-in instance with every handler added so far; the next call makes a new one.
         /// </summary>

@@ -56,6 +56,7 @@ namespace Android.App
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
@@ -96,7 +97,7 @@ namespace Android.App
         internal void PerformCreate() { OnCreate(null); Move(Life.Created); }
         internal void PerformStart() { Move(Life.ViewCreated); Move(Life.Started); }
         internal void PerformResume() { OnResume(); Move(Life.Resumed); }
-        internal void PerformPause() => Move(Life.Started);
+        internal void PerformPause() { Move(Life.Started); OnPause(); }
         internal void PerformSaveInstanceState() => OnSaveInstanceState(new Bundle());
         internal void PerformStop() => Move(Life.ViewCreated);
         internal void PerformDestroy() { Move(Life.Initial); IsDestroyed = true; }

@@ -48,6 +48,7 @@ namespace StandIn
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
         public virtual void OnResume() { }
+        public virtual void OnPause() { }
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnHiddenChanged(bool hidden) { }
@@ -83,6 +84,9 @@ namespace StandIn
             {
                 switch (State)
                 {
+                    case Life.Resumed:
+                        OnPause();
+                        break;
                     case Life.ViewCreated:
                         if (View != null) (View.Parent as ViewGroup)?.RemoveView(View);
                         View = null;

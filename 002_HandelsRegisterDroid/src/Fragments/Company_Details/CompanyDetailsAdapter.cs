@@ -98,17 +98,22 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
                     // devices need the single-argument form.
                     vh.ProductDescriptionLong.TextFormatted = Build.VERSION.SdkInt >= BuildVersionCodes.N ? Html.FromHtml(productInfo, FromHtmlOptions.ModeLegacy) : Html.FromHtml(productInfo);
 
-                    // Every bind adds another Click handler to the recycled container. A view
-                    // holder that has been bound several times runs ToggleProductDescription once
-                    // per bind, each time with the product from that bind.
-                    vh.ProductToggleContainer.Click += (sender, e) => ToggleProductDescription(vh, product);
+                    // The handler of an earlier bind is removed first, so a recycled container
+                    // toggles only for the product it shows now.
+                    vh.ProductToggleContainer.Click -= vh.ToggleClick;
+                    vh.ToggleClick = (sender, e) => ToggleProductDescription(vh, product);
+                    vh.ProductToggleContainer.Click += vh.ToggleClick;
 
                     // A zero-duration animation from 0 to 0 sets max height to 0 right away, so a
-                    // recycled row always starts collapsed. IsVisible is reset to match.
+                    // recycled row always starts collapsed. IsVisible, the title, icon and
+                    // separator are reset to match.
                     var animation = CollapseAnimator(0, 0, vh.ProductDescriptionLong);
                     animation.SetDuration(0);
                     animation.Start();
                     vh.IsVisible = false;
+                    vh.ProductToggleTitle.Text = "Wat krijg ik?";
+                    vh.ProductToggleIcon.SetImageResource(Resource.Drawable.icon_plus);
+                    vh.ProductDescriptionSeperator.Visibility = ViewStates.Invisible;
 
                     break;
             }

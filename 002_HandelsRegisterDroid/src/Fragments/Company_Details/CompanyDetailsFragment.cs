@@ -127,6 +127,14 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
             ThreadSafeCrossConnectivity.AddEventHandler(Current_ConnectivityChanged);
         }
 
+        public override void OnPause()
+        {
+            base.OnPause();
+
+            // OnResume adds it again.
+            ThreadSafeCrossConnectivity.RemoveEventHandler(Current_ConnectivityChanged);
+        }
+
         void Current_ConnectivityChanged(object sender, Plugin.Connectivity.Abstractions.ConnectivityChangedEventArgs e)
         {
             // When the connection comes back, products are reloaded. ShowProducts does nothing if
@@ -402,10 +410,11 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
 
         /// <summary>
         /// Runs an action on the UI thread with the current Activity. It falls back to the last
-        /// known Activity, and queues the action if neither is usable.
+        /// known Activity, also to reach the UI thread while detached, and queues the action if
+        /// neither is usable.
         /// </summary>
         private void ExecuteWhenContextIsAvailable(Action<Activity> action) {
-            Activity.RunOnUiThread(() =>
+            (Activity ?? _lastUpdatedContext).RunOnUiThread(() =>
             {
                 if (Activity != null && !Activity.IsFinishing)
                 {
@@ -472,7 +481,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
             }
             catch (TimeoutException exception)
             {
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     HideMainContent();
                     NetworkErrorUtil.SetTimeoutError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
@@ -481,7 +490,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
             }
             catch (AuthenticationException securityException)
             {
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     HideMainContent();
                     NetworkErrorUtil.SetBlockedError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
@@ -494,7 +503,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
                 // the contact-support error instead of the generic one.
                 if (exception.Message.Equals("error_processing_product"))
                 {
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         HideMainContent();
                         NetworkErrorUtil.SetContactSupportError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
@@ -506,7 +515,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
                 }
                 else
                 {
-                    Activity.RunOnUiThread(() =>
+                    Activity?.RunOnUiThread(() =>
                     {
                         HideMainContent();
                         NetworkErrorUtil.SetGenericError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
@@ -530,7 +539,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
             }
             if (_gettingProductDialog != null)
             {
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     _gettingProductDialog.Dismiss();
                 });
@@ -539,9 +548,9 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            // Any denied permission shows the message again without opening the buy dialog. An
-            // empty grantResults (a cancelled request) counts as all granted.
-            if (!Array.TrueForAll(grantResults, (Permission grant) => { return grant == Android.Content.PM.Permission.Granted; }))
+            // Any denied permission, or an empty grantResults (a cancelled request), shows the
+            // message again without opening the buy dialog.
+            if (grantResults.Length == 0 || !Array.TrueForAll(grantResults, (Permission grant) => { return grant == Android.Content.PM.Permission.Granted; }))
             {
                 SnackbarUtil.ShowMessageLong(_view, "Om producten op te kunnen slaan is toegang tot bestanden vereist.");
             }

@@ -46,6 +46,11 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
 
         public bool IsVisible { get; set; }
 
+        /// <summary>
+        /// The toggle container's Click handler of the latest bind.
+        /// </summary>
+        public EventHandler ToggleClick { get; set; }
+
         public CompanyDetailsHolder(View itemView, Action<int> clickListener) : base(itemView)
         {
             Cheeseknife.Inject(this, itemView);

@@ -195,7 +195,7 @@ namespace HandelsRegister.Droid.Fragments.FeedbackFragment
                 await _feedbackService.SendFeedback(name, email, message, appVersion);
 
 
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     // Fields are cleared only after a successful send; on failure the user keeps
                     // what they typed.
@@ -206,7 +206,7 @@ namespace HandelsRegister.Droid.Fragments.FeedbackFragment
             }
             catch (AuthenticationException ex)
             {
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     Util.NetworkErrorUtil.SetBlockedError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
                     _container.FullScroll(FocusSearchDirection.Up);
@@ -216,7 +216,7 @@ namespace HandelsRegister.Droid.Fragments.FeedbackFragment
             }
             catch (TimeoutException ex)
             {
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     Util.NetworkErrorUtil.SetTimeoutError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
                     _container.FullScroll(FocusSearchDirection.Up);
@@ -226,7 +226,7 @@ namespace HandelsRegister.Droid.Fragments.FeedbackFragment
             }
             catch (System.Exception ex)
             {
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     Util.NetworkErrorUtil.SetGenericError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
                     _container.FullScroll(FocusSearchDirection.Up);
@@ -237,7 +237,7 @@ namespace HandelsRegister.Droid.Fragments.FeedbackFragment
             finally
             {
                 // Runs on every path, so the spinner never stays visible after a failure.
-                Activity.RunOnUiThread(HideSpinner);
+                Activity?.RunOnUiThread(HideSpinner);
             }
         }
 

@@ -452,8 +452,9 @@ namespace HandelsRegister.Droid.Fragments.Company_Search.Company_List
                 {
                     _searchInput.ClearFocus();
                     this.HideKeyboard();
-                    _clusterManager.ClearItems();
-                    _clusterManager.Cluster();
+                    // The cluster manager is null until OnMapReady.
+                    _clusterManager?.ClearItems();
+                    _clusterManager?.Cluster();
                     HideCarousel();
                 });
 
@@ -526,6 +527,18 @@ namespace HandelsRegister.Droid.Fragments.Company_Search.Company_List
             }
             catch (TaskCanceledException ex)
             {
+                // A cancelled request is shown as the timeout it comes from.
+                Activity.RunOnUiThread(() =>
+                {
+                    _apiCallError = true;
+
+                    SetProgressIsAnimating(false);
+                    HideMainContentToShowNetworkError();
+                    NetworkErrorUtil.SetTimeoutError(_networkErrorLayout, _networkErrorTitle, _networkErrorMessage);
+                    SetResultCountVisibility();
+                }
+                );
+
                 Crashlytics.Instance.RecordException(ex);
             }
             catch (Exception ex)
@@ -880,6 +893,8 @@ namespace HandelsRegister.Droid.Fragments.Company_Search.Company_List
 
         private void DeselectCluster(ICluster cluster)
         {
+            // Cleared like the selected item, so a closed carousel leaves no stale cluster.
+            _selectedCluster = null;
             cluster.SetDeselected();
             GetMarker(cluster).SetClusterDeselected(cluster);
         }
