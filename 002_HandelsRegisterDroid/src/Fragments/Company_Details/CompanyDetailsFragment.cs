@@ -548,9 +548,9 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            // Any denied permission, or an empty grantResults (a cancelled request), shows the
-            // message again without opening the buy dialog.
-            if (grantResults.Length == 0 || !Array.TrueForAll(grantResults, (Permission grant) => { return grant == Android.Content.PM.Permission.Granted; }))
+            // Any denied permission shows the message again without opening the buy dialog. An
+            // empty grantResults (a cancelled request) counts as all granted.
+            if (!Array.TrueForAll(grantResults, (Permission grant) => { return grant == Android.Content.PM.Permission.Granted; }))
             {
                 SnackbarUtil.ShowMessageLong(_view, "Om producten op te kunnen slaan is toegang tot bestanden vereist.");
             }
