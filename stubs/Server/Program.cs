@@ -23,7 +23,7 @@ var config = builder.Configuration;
 var urls = config["HR_URLS"] ?? "https://127.0.0.1:443";
 var certs = config["HR_CERTS"] ?? ".run/certs";
 var api = new Api(config["HR_DATA"] ?? Path.Combine(AppContext.BaseDirectory, "Data"),
-    X509CertificateLoader.LoadPkcs12FromFile(config["HR_CLIENT_PFX"] ?? "002_HandelsRegisterDroid/Assets/handelsregister.pfx", "<certificate-password>").Thumbprint);
+    X509CertificateLoader.LoadPkcs12FromFile(config["HR_CLIENT_PFX"] ?? "HandelsRegister.Droid/Assets/handelsregister.pfx", "<certificate-password>").Thumbprint);
 
 builder.Logging.SetMinimumLevel(LogLevel.Warning);
 builder.WebHost.UseUrls(urls);
