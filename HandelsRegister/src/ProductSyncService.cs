@@ -125,7 +125,7 @@ namespace HandelsRegister
 
                 // Uploads carry the whole serialized order, so this request gets a longer timeout
                 // than the others.
-                this._restSharpClient.SetRestRequestTimeout(80000);
+                this._restSharpClient.SetRestRequestTimeout(ProductOrderService.ORDER_TIMEOUT);
 
                 this._restSharpClient.Path = "UpdateOrderWithInfoProduct";
                 this._restSharpClient.SetParameter("OrderId", productOrder.OrderId);

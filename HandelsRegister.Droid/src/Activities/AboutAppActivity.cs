@@ -17,7 +17,7 @@ namespace HandelsRegister.Droid.Activities
         [InjectView(Resource.Id.about_version_name)]
         private TextView _app_version_name;
 
-        [InjectView(2131361803)]
+        [InjectView(Resource.Id.about_toolbar)]
         private AndroidX.AppCompat.Widget.Toolbar _toolbar;
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace HandelsRegister.Droid.Activities
 
             // On API 21 and up, the translucent status flag is cleared and system bar backgrounds
             // enabled so the bar colour can be drawn.
-            if((int)Build.VERSION.SdkInt >= 21)
+            if(Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                 Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);

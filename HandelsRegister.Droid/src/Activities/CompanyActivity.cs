@@ -53,7 +53,7 @@ namespace HandelsRegister.Droid.Activities
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             NavigationBarColorUtil.SetGrayscaleNavigationBar(this);
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                 Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);

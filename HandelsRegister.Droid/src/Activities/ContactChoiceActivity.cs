@@ -12,7 +12,7 @@ namespace HandelsRegister.Droid.Activities
     [Activity(Label = "ContactChoiceActivity")]
     public class ContactChoiceActivity : AppCompatActivity
     {
-        [InjectView(2131361919)]
+        [InjectView(Resource.Id.contact_toolbar)]
         Toolbar _toolbar;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -35,7 +35,7 @@ namespace HandelsRegister.Droid.Activities
             SupportActionBar.SetDisplayShowHomeEnabled(true);
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                 Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);

@@ -18,7 +18,7 @@ namespace HandelsRegister.Droid.Activities
     [Activity(Label = "FeedbackActivity", WindowSoftInputMode = SoftInput.AdjustResize)]
     public class FeedbackActivity : AppCompatActivity
     {
-        [InjectView(2131361965)]
+        [InjectView(Resource.Id.feedback_toolbar)]
         AndroidX.AppCompat.Widget.Toolbar _toolbar;
 
         /// <summary>
@@ -83,9 +83,9 @@ namespace HandelsRegister.Droid.Activities
             SetSupportActionBar(_toolbar);
             SupportActionBar.SetDisplayShowHomeEnabled(true);
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
-            FindViewById<TextView>(2131361966).Text = "Stel uw vraag";
+            FindViewById<TextView>(Resource.Id.feedback_toolbar_title).Text = "Stel uw vraag";
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                 Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);

@@ -19,7 +19,7 @@ namespace HandelsRegister.Droid.Activities
         /// </summary>
         private const string SCREEN_NAME = "/mijn_eenmanszaak";
 
-        [InjectView(2131362042)]
+        [InjectView(Resource.Id.mijneenmanszaak_toolbar)]
         AndroidX.AppCompat.Widget.Toolbar _toolbar;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -49,9 +49,9 @@ namespace HandelsRegister.Droid.Activities
             SupportActionBar.SetDisplayShowHomeEnabled(true);
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
-            FindViewById<TextView>(2131361920).Text = "Mijn eenmanszaak";
+            FindViewById<TextView>(Resource.Id.contact_toolbar_title).Text = "Mijn eenmanszaak";
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                 Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);

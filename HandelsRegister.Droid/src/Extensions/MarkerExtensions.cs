@@ -158,7 +158,7 @@ namespace HandelsRegister.Droid.Extensions
             var textView = new TextView(Android.App.Application.Context);
             textView.Gravity = GravityFlags.Center;
             textView.LayoutParameters = new FrameLayout.LayoutParams(vectorDrawable.IntrinsicWidth, vectorDrawable.IntrinsicHeight);
-            textView.SetTextColor(new Color(255, 255, 255));
+            textView.SetTextColor(Color.White);
             textView.TextSize = 14;
             textView.Text = cluster.Size.ToString();
 

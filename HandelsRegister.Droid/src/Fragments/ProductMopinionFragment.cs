@@ -425,9 +425,9 @@ namespace HandelsRegister.Droid.Fragments
                 // Orientation was locked in SetMopinionVisibleState; releasing it here lets the
                 // screen rotate again once the card is gone.
                 Activity.RequestedOrientation = ScreenOrientation.Sensor;
-                // Flag 1 is PopBackStackInclusive: the "product_mopinion" entry itself is popped
-                // along with anything above it, not just what was added after it.
-                this.FragmentManager.PopBackStack("product_mopinion", 1);
+                // Inclusive: the "product_mopinion" entry itself is popped along with anything
+                // above it, not just what was added after it.
+                this.FragmentManager.PopBackStack("product_mopinion", FragmentManager.PopBackStackInclusive);
             }
 
             private void SetMopinionVisibleState()

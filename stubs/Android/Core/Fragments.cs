@@ -111,6 +111,7 @@ namespace StandIn
 
     public abstract class FragmentManagerBase : Java.Lang.Object
     {
+        public const int PopBackStackInclusive = 1;
         internal readonly Activity Host;
         internal readonly List<FragmentBase> Added = new List<FragmentBase>();
         internal readonly List<(string Name, List<(char Op, FragmentBase F)> Ops)> BackStack = new List<(string, List<(char, FragmentBase)>)>();
@@ -185,7 +186,7 @@ namespace StandIn
             return PopNow(null, 0);
         }
 
-        /// <summary>Undoes back stack entries down to the named one (flag 1: that one too), or the last.</summary>
+        /// <summary>Undoes back stack entries down to the named one (PopBackStackInclusive: that one too), or the last.</summary>
         bool PopNow(string name, int flags)
         {
             var index = BackStack.Count - 1;
@@ -193,7 +194,7 @@ namespace StandIn
             {
                 index = BackStack.FindLastIndex(e => e.Name == name);
                 if (index < 0) return false;
-                if ((flags & 1) == 0) index++;
+                if ((flags & PopBackStackInclusive) == 0) index++;
             }
             if (index < 0 || index >= BackStack.Count) return false;
             while (BackStack.Count > index)
