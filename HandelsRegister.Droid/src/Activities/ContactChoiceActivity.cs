@@ -58,15 +58,15 @@ namespace HandelsRegister.Droid.Activities
         [InjectOnClick(Resource.Id.open_feedback_choice)]
         private void OpenFeedback(object sender, EventArgs e)
         {
-            var Intent = new Intent(this, typeof(MopinionFeedbackActivity));
-            StartActivityForResult(Intent, 1);
+            var intent = new Intent(this, typeof(MopinionFeedbackActivity));
+            StartActivityForResult(intent, 1);
         }
 
         [InjectOnClick(Resource.Id.open_vraag_choice)]
         private void OpenVraag(object sender, EventArgs e)
         {
-            var Intent = new Intent(this, typeof(FeedbackActivity));
-            StartActivityForResult(Intent, 1);
+            var intent = new Intent(this, typeof(FeedbackActivity));
+            StartActivityForResult(intent, 1);
         }
 
         /// <summary>

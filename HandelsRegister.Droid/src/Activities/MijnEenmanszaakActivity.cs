@@ -72,7 +72,7 @@ namespace HandelsRegister.Droid.Activities
         /// Logs the click to analytics, then opens the company overview page in a browser.
         /// </summary>
         [InjectOnClick(Resource.Id.eenmanszaak_button_bestuurslink)]
-        private void OpenFeedback(object sender, EventArgs e)
+        private void OpenOverview(object sender, EventArgs e)
         {
             GoogleAnalyticsService.SendEvent("mijn_eenmanszaak", "open_knop_klik");
             var uri = Android.Net.Uri.Parse("https://www.registry.example/mijnondernemingen/overzicht/");

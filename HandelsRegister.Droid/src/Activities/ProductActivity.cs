@@ -15,7 +15,7 @@ using HandelsRegister.Droid.Fragments.Product_Details;
 using HandelsRegister.Droid.Fragments.Purchased;
 using AndroidX.RecyclerView.Widget;
 using HandelsRegister.Droid.Util;
-using SupportFragmentManager = AndroidX.Fragment.App.FragmentTransaction;
+using FragmentTransaction = AndroidX.Fragment.App.FragmentTransaction;
 using HandelsRegister.Droid.Service;
 using System.Threading.Tasks;
 using System;
@@ -40,7 +40,7 @@ namespace HandelsRegister.Droid.Activities
 
         private ProductAdapter ProductAdapter { get; set; }
         
-        private ProductOrder _product;
+        private ProductOrder _productOrder;
         private ProductMopinionFragment _productMopinionFragment;
         private const string SCREEN_NAME = "/aankopen/product_details";
 
@@ -54,7 +54,7 @@ namespace HandelsRegister.Droid.Activities
 
             // The product is read from the shared helper, so it has to be set before this activity
             // starts; InitBanner and InitList read it without a null check.
-            _product = ProductActivityDataHelper.Instance.ProductOrder;
+            _productOrder = ProductActivityDataHelper.Instance.ProductOrder;
 
             SetWindow();
             CreateToolBar();
@@ -100,7 +100,7 @@ namespace HandelsRegister.Droid.Activities
         {
             _productMopinionContainer.Visibility = ViewStates.Visible;
 
-            SupportFragmentManager transaction = SupportFragmentManager.BeginTransaction();
+            FragmentTransaction transaction = SupportFragmentManager.BeginTransaction();
             _productMopinionFragment = new ProductMopinionFragment();
             transaction.Replace(Resource.Id.productMopinionContainer, _productMopinionFragment);
             // Put on the back stack so that a back press can remove the fragment before the
@@ -166,9 +166,9 @@ namespace HandelsRegister.Droid.Activities
 
         private void InitBanner()
         {
-            _companyName.Text = _product.Name;
-            _productName.Text = _product.Product.Name;
-            _productNmi.Visibility = _product.HasNonMailing ? ViewStates.Visible : ViewStates.Gone;
+            _companyName.Text = _productOrder.Name;
+            _productName.Text = _productOrder.Product.Name;
+            _productNmi.Visibility = _productOrder.HasNonMailing ? ViewStates.Visible : ViewStates.Gone;
             _productDelete.Click +=  DeleteProduct ;
         }
 
@@ -189,7 +189,7 @@ namespace HandelsRegister.Droid.Activities
             var list = new List<OrderDetailsItem>();
             // Each panel becomes a section header, then one row for each block, then a separator;
             // a panel with no blocks still gives a header and a separator.
-            foreach (var panel in _product.Panels)
+            foreach (var panel in _productOrder.Panels)
             {
                 list.Add(OrderDetailsItem.CreateSection(panel.Title));
                 foreach (var block in panel.Blocks)
@@ -213,14 +213,13 @@ namespace HandelsRegister.Droid.Activities
 
         private void DeleteProduct(object sender, System.EventArgs args)
         {
-            var dialog = new AlertDialog.Builder(this);
-            var builder = dialog.SetTitle("Product verwijderen").SetMessage("Weet u zeker dat u het product " + _product.Product.Name + " van bedrijf "+ _product.Name + " wilt verwijderen?")
+            var builder = new AlertDialog.Builder(this).SetTitle("Product verwijderen").SetMessage("Weet u zeker dat u het product " + _productOrder.Product.Name + " van bedrijf "+ _productOrder.Name + " wilt verwijderen?")
                 .SetPositiveButton("Verwijderen", async (s, e) =>
                 {
                     var storageUtil = new StorageUtil();
                     // The screen closes only after the delete has finished, so the previous screen
                     // does not show the product again.
-                    await storageUtil.DeletePurchase(_product);
+                    await storageUtil.DeletePurchase(_productOrder);
                     Finish();
                 })
                 .SetNegativeButton("Annuleren", (s, e) => { });

@@ -20,13 +20,13 @@ namespace HandelsRegister.Droid.Extensions
             // Does nothing when the activity is null or the input method service is unavailable.
             if (activity?.GetSystemService(Context.InputMethodService) is InputMethodManager manager)
             {
-                var currentFocus = activity?.CurrentFocus?.WindowToken;
+                var windowToken = activity?.CurrentFocus?.WindowToken;
 
                 // With no focused view there is no window token to hide against, so the call is
                 // skipped.
-                if (currentFocus != null)
+                if (windowToken != null)
                 {
-                    manager.HideSoftInputFromWindow(currentFocus, Android.Views.InputMethods.HideSoftInputFlags.None);
+                    manager.HideSoftInputFromWindow(windowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
                     activity.Window?.DecorView?.ClearFocus();
                 }
             }
@@ -38,13 +38,13 @@ namespace HandelsRegister.Droid.Extensions
             {
                 // Falls back to the fragment's root view when the activity has no focused view, so
                 // a token can still be found.
-                var currentFocus = ((Activity)fragment.Activity).CurrentFocus ?? fragment.View?.RootView;
+                var currentFocus = fragment.Activity.CurrentFocus ?? fragment.View?.RootView;
                 var windowToken = currentFocus?.WindowToken;
 
                 if (windowToken != null)
                 {
                     manager.HideSoftInputFromWindow(windowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
-                    ((Activity)fragment.Activity).Window?.DecorView?.ClearFocus();
+                    fragment.Activity.Window?.DecorView?.ClearFocus();
                 }
             }
         }

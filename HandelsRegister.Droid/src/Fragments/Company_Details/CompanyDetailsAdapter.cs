@@ -107,7 +107,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
                     // A zero-duration animation from 0 to 0 sets max height to 0 right away, so a
                     // recycled row always starts collapsed. IsVisible, the title, icon and
                     // separator are reset to match.
-                    var animation = CollapseAnimator(0, 0, vh.ProductDescriptionLong);
+                    var animation = MaxHeightAnimator(0, 0, vh.ProductDescriptionLong);
                     animation.SetDuration(0);
                     animation.Start();
                     vh.IsVisible = false;
@@ -156,7 +156,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
                     // Collapsing animates from the current rendered height down to 0. The icon and
                     // separator change only at the end, so they stay while the text shrinks.
                     int initialViewHeight = vh.ProductDescriptionLong.Height;
-                    var animation = CollapseAnimator(initialViewHeight, 0, vh.ProductDescriptionLong);
+                    var animation = MaxHeightAnimator(initialViewHeight, 0, vh.ProductDescriptionLong);
                     animation.Start();
                     vh.isAnimating = true;
                     vh.ProductToggleTitle.Text = "Wat krijg ik?";
@@ -177,7 +177,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
                     // Expanding animates max height up to 2000 px, not to the measured text
                     // height. A description taller than 2000 px would be cut off, and the visible
                     // growth ends as soon as the text fits.
-                    var animation = CollapseAnimator(0, 2000, vh.ProductDescriptionLong);
+                    var animation = MaxHeightAnimator(0, 2000, vh.ProductDescriptionLong);
                     animation.Start();
                     vh.isAnimating = true;
                     vh.ProductToggleTitle.Text = "Informatie verbergen";
@@ -194,10 +194,9 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
         }
 
         /// <summary>
-        /// Animates the view's max height between start and end. Despite the name, it serves both
-        /// collapsing and expanding.
+        /// Animates the view's max height between start and end, for collapsing and expanding.
         /// </summary>
-        private ValueAnimator CollapseAnimator(int start, int end, TextView view)
+        private ValueAnimator MaxHeightAnimator(int start, int end, TextView view)
         {
             var animator = ValueAnimator.OfInt(start, end);
             animator.Update += (sender, e) =>

@@ -510,8 +510,8 @@ namespace HandelsRegister.Droid.Fragments.Company_Details
                     });
                     GoogleAnalyticsService.SendEvent("product_error", "talroria_nr", _company.talroriaNumber);
 
-                    Action<Activity> crashlyticsProductErrorEvent = (context) => FirebaseService.SendEvent("product_error", "talroria_nr", _company.talroriaNumber, context);
-                    ExecuteWhenContextIsAvailable(crashlyticsProductErrorEvent);
+                    Action<Activity> firebaseProductErrorEvent = (context) => FirebaseService.SendEvent("product_error", "talroria_nr", _company.talroriaNumber, context);
+                    ExecuteWhenContextIsAvailable(firebaseProductErrorEvent);
                 }
                 else
                 {

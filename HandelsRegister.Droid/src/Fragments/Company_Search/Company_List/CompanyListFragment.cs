@@ -831,10 +831,10 @@ namespace HandelsRegister.Droid.Fragments.Company_Search.Company_List
 
         public bool OnClusterClick(ICluster cluster)
         {
-            CompanyClusterItem[] markers = new CompanyClusterItem[cluster.Items.Count];
-            cluster.Items.CopyTo(markers, 0);
+            CompanyClusterItem[] clusterItems = new CompanyClusterItem[cluster.Items.Count];
+            cluster.Items.CopyTo(clusterItems, 0);
 
-            var bookmarkMarkers = markers.Select(x => x.Company).ToArray();
+            var companies = clusterItems.Select(x => x.Company).ToArray();
 
             // Tapping the already selected cluster closes the carousel, which also deselects it.
             if (cluster.IsSelected())
@@ -844,7 +844,7 @@ namespace HandelsRegister.Droid.Fragments.Company_Search.Company_List
             }
 
             SelectCluster(cluster);
-            ShowCompaniesInCarousel(bookmarkMarkers);
+            ShowCompaniesInCarousel(companies);
 
             return true;
         }
@@ -934,17 +934,17 @@ namespace HandelsRegister.Droid.Fragments.Company_Search.Company_List
         private void InitCarousel()
         {
             // The 25 dp side padding with clipping off lets neighbouring cards peek in; the 8 dp
-            // margin is the gap between pages despite the variable name.
-            var pageMargin = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.System.DisplayMetrics);
-            var pageWidth = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 8, Resources.System.DisplayMetrics);
+            // margin is the gap between pages.
+            var pagePadding = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 25, Resources.System.DisplayMetrics);
+            var pageMargin = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 8, Resources.System.DisplayMetrics);
 
             _mapCarouselViewPager.Adapter = new MapViewCarouselAdapter(Activity.SupportFragmentManager);
             // Keeping up to five pages alive avoids re-creating card fragments while swiping
             // through a cluster.
             _mapCarouselViewPager.OffscreenPageLimit = 5;
-            _mapCarouselViewPager.SetPadding(pageMargin, 0, pageMargin, 0);
+            _mapCarouselViewPager.SetPadding(pagePadding, 0, pagePadding, 0);
             _mapCarouselViewPager.SetClipToPadding(false);
-            _mapCarouselViewPager.PageMargin = pageWidth;
+            _mapCarouselViewPager.PageMargin = pageMargin;
         }
 
         private void ShowCompaniesInCarousel(Company[] companies)
