@@ -6,7 +6,7 @@ using HandelsRegister.Droid.Service;
 
 namespace HandelsRegister.Tests
 {
-    // Jobs 9 to 14: the post-purchase survey, asking a question, giving feedback, the contact
+    // The post-purchase survey, asking a question, giving feedback, the contact
     // choice, the information tab and its screens, from the app's start against the server stand-in.
     public class ContactAndInfoJobTests : IDisposable
     {
@@ -80,7 +80,7 @@ namespace HandelsRegister.Tests
             Assert.DoesNotContain(_text, ServerLog());
         }
 
-        // Jobs 10 and 12: the question form returns Ok, so the contact choice closes as well.
+        // The question form returns Ok, so the contact choice closes as well.
         [Fact]
         public void AskAQuestionShowsAFailedSendThenSendsItClearsTheFormAndClosesTheContactChoice()
         {
@@ -124,7 +124,7 @@ namespace HandelsRegister.Tests
             Assert.DoesNotContain(_text, ServerLog());
         }
 
-        // Jobs 11 and 12: the feedback form finishes without a result, so the contact choice stays.
+        // The feedback form finishes without a result, so the contact choice stays.
         [Fact]
         public void GiveFeedbackAsksACommentSendsItAndReturnsToTheContactChoice()
         {

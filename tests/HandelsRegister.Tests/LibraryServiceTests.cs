@@ -6,7 +6,7 @@ using Plugin.InAppBilling;
 
 namespace HandelsRegister.Tests
 {
-    // Job 15: the order calls that only another caller (the iOS app, a store purchase) makes,
+    // The order calls that only another caller (the iOS app, a store purchase) makes,
     // through the app's own SecuredHttpClient against the server stand-in.
     public class LibraryServiceTests : IDisposable
     {

@@ -6,7 +6,7 @@ using HandelsRegister;
 
 namespace HandelsRegister.Tests
 {
-    // Job 15: the shared library's calls that the app itself does not make.
+    // The shared library's calls that the app itself does not make.
     public class LibraryTests
     {
         static ProductOrder Order(string registration = "30182392", DateTime? paid = null) => new ProductOrder

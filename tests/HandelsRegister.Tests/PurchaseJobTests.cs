@@ -11,7 +11,7 @@ using Plugin.InAppBilling;
 
 namespace HandelsRegister.Tests
 {
-    // Jobs 4 to 8: company details, buying, the product screen, the purchases tab and deleting,
+    // Company details, buying, the product screen, the purchases tab and deleting,
     // from the app's start against the server stand-in (each device starts with two free products).
     public class PurchaseJobTests : IDisposable
     {

@@ -2,7 +2,7 @@ using System;
 
 namespace HandelsRegister.Tests
 {
-    // Jobs 1 to 3: the start, the company search and the map of results.
+    // The start, the company search and the map of results.
     public class SearchJobTests : IDisposable
     {
         readonly App _app = new App();
